@@ -1,0 +1,50 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Mouse Look")]
+public class MouseLook : MonoBehaviour 
+{	
+	public enum RotationAxes { MouseXAndY, MouseX, MouseY } 
+	public RotationAxes axes = RotationAxes.MouseXAndY; 
+	public float sensitivityX = 15F; 
+	public float sensitivityY = 15F; 
+	
+	public float minimumX = -360F; 
+	public float maximumX = 360F; 
+	
+	public float minimumY = -60F; 
+	public float maximumY = 60F; 
+	
+	float rotationY = 0F; 
+	
+	void Update () 
+	{ 
+		if (axes == RotationAxes.MouseXAndY) 
+		{ 
+			// Yaw is read back from the transform and is never clamped. Pitch accumulates in its
+			// own field, because read-back euler angles come in 0-360 and would break the -60..60
+			// clamp.
+			float rotationX = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX; 
+			
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY; 
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY); 
+			
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0); 
+		} 
+		else if (axes == RotationAxes.MouseX) 
+			transform.Rotate(0, Input.GetAxis("Mouse X") * sensitivityX, 0); 
+		else 
+		{ 
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY; 
+			rotationY = Mathf.Clamp (rotationY, minimumY, maximumY); 
+			
+			transform.localEulerAngles = new Vector3(-rotationY, transform.localEulerAngles.y, 0); 
+		} 
+	} 
+	
+	void Start () 
+	{ 
+		// Frozen so that physics rotation does not fight the mouse.
+		if (GetComponent<Rigidbody>()) 
+			GetComponent<Rigidbody>().freezeRotation = true; 
+	}
+}
