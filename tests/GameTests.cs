@@ -103,7 +103,9 @@ public class GameTests : HostTest
 
         Run("wait 2");
         Assert.Equal(Color.green, light.color);
-        Run("point 556 300\nwait 0.02");
+        Run("point 600 339\nwait 0.02");
+        Assert.Equal(Color.red, light.color);
+        Run("point 400 300\nwait 0.02\npoint 400 140\nwait 0.02");
         Assert.Equal(Color.red, light.color);
         Run("press 0");
         Assert.NotNull(GameObject.Find("TableCamera"));
