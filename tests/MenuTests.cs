@@ -9,7 +9,9 @@ public class MenuTests : HostTest
 {
     static bool Shown(string name) => GameObject.Find(name).GetComponent<GUITexture>().enabled;
 
-    static bool LabelShown(string name) => GameObject.Find(name).transform.FindChild("Text").GetComponent<GUIText>().enabled;
+    static GUIText Label(string name) => GameObject.Find(name).transform.FindChild("Text").GetComponent<GUIText>();
+
+    static bool LabelShown(string name) => Label(name).enabled;
 
     static string Field(string name) => Get<GUIText>(name).text;
 
@@ -21,7 +23,7 @@ public class MenuTests : HostTest
 
         Assert.Equal(new Rect(285, 420, 230, 50), Get<GUITexture>("Button With Computer").pixelInset);
         Assert.Equal(new Rect(285, 180, 230, 50), Get<GUITexture>("Button Exit").pixelInset);
-        var label = GameObject.Find("Button Exit").transform.FindChild("Text").GetComponent<GUIText>();
+        var label = Label("Button Exit");
         Assert.Equal(new Vector2(400, 205), label.pixelOffset);
         Assert.Equal("Exit", label.text);
         Assert.Equal(new Rect(285, 420, 230, 50), Get<GUITexture>("Button Player 1").pixelInset);
@@ -105,7 +107,7 @@ public class MenuTests : HostTest
         GameObject.Find("Logo").AddComponent<Localization>().RussianTexture = new Texture2D { name = "Логотип" };
         GameObject.Find("Developers").AddComponent<Localization>();
         Run("wait 0.02");
-        Assert.Equal("Выход", GameObject.Find("Button Exit").transform.FindChild("Text").GetComponent<GUIText>().text);
+        Assert.Equal("Выход", Label("Button Exit").text);
         Assert.Equal("Логотип", Get<GUITexture>("Logo").texture.name);
         Assert.Equal("Developers", Get<GUITexture>("Developers").texture.name);
 
@@ -113,7 +115,7 @@ public class MenuTests : HostTest
         Host.LoadLevel(0);
         GameObject.Find("Logo").AddComponent<Localization>().RussianTexture = new Texture2D { name = "Логотип" };
         Run("wait 0.02");
-        Assert.Equal("Exit", GameObject.Find("Button Exit").transform.FindChild("Text").GetComponent<GUIText>().text);
+        Assert.Equal("Exit", Label("Button Exit").text);
         Assert.Equal("Logo", Get<GUITexture>("Logo").texture.name);
     }
 
