@@ -1,6 +1,7 @@
 // A stand-in for the Unity engine: ray casts and sphere overlaps on sphere and box colliders, plain
 // rigidbody motion with drag, and camera rays. It detects no collisions.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -14,7 +15,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
-            foreach (var collider in Host.Live<Collider>().Where(c => c.enabled))
+            foreach (var collider in Colliders())
             {
                 float distance = collider.Hit(ray);
                 if (distance >= 0 && distance <= maxDistance)
@@ -27,7 +28,9 @@ namespace UnityEngine
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) =>
-            Host.Live<Collider>().Where(c => c.enabled && c.Distance(position) <= radius).ToArray();
+            Colliders().Where(c => c.Distance(position) <= radius).ToArray();
+
+        static IEnumerable<Collider> Colliders() => Host.Live<Collider>().Where(c => c.enabled);
     }
 
     public abstract class Collider : Component
