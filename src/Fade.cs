@@ -8,7 +8,7 @@ public class Fade : MonoBehaviour {
 	void Start ()
 	{
 		GetComponent<Image>().CrossFadeAlpha(0.0f, 6.0f, false);
-		GetComponent<Image>().rectTransform.position.Set(Random.Range(0,256),Random.Range(0,256),0);
+		GetComponent<Image>().rectTransform.position = new Vector3(Random.Range(0,256),Random.Range(0,256),0);
 	}
 	
 	void Update () 

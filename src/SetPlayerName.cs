@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 public class SetPlayerName : MonoBehaviour 
@@ -44,10 +45,11 @@ public class SetPlayerName : MonoBehaviour
 					_miniTimer = 0.1f;
 				}
 				
-				//Write letter
-				if (!Input.GetKey(KeyCode.Backspace) && Input.inputString != string.Empty && GetComponent<GUIText>().text.Length < 10)
+				//Write letter: control characters such as Enter are left out, and the name stops at 10 letters
+				string letters = string.Concat(Input.inputString.Where(letter => !char.IsControl(letter)));
+				if (!Input.GetKey(KeyCode.Backspace) && letters != string.Empty && GetComponent<GUIText>().text.Length < 10)
 				{
-					GetComponent<GUIText>().text += Input.inputString;
+					GetComponent<GUIText>().text += letters.Substring(0, Mathf.Min(letters.Length, 10 - GetComponent<GUIText>().text.Length));
 					
 					GetComponent<AudioSource>().Play();
 				}

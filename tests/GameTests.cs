@@ -169,7 +169,9 @@ public class GameTests : HostTest
     {
         PlayerPrefs.SetInt("Turns", 9);
         PlayerPrefs.SetInt("BallsInPocket", 49);
+        PlayerPrefs.SetInt("Ach1", 1);
         Play("Button Two Players");
+        Assert.Null(GameObject.Find("Achievement 1"));
         Run("press 0\ntrigger Pocket 1, Ball 1\nwait 0.02");
         Assert.Equal(1, PlayerPrefs.GetInt("Ach2"));
         Assert.Equal(0, PlayerPrefs.GetInt("Ach3"));
@@ -219,5 +221,9 @@ public class GameTests : HostTest
         Run("collide Ball 1, Ball 2");
         Assert.Contains("sound: Ball 1 0.3", Output);
         Assert.Contains("sound: Ball 2 0", Output);
+
+        Body("Ball 1").velocity = new Vector3(-20, 0, -5);
+        Run("collide Ball 1, Ball 2");
+        Assert.Contains("sound: Ball 1 0.2", Output);
     }
 }

@@ -79,7 +79,7 @@ public class MenuTests : HostTest
     public void NameFieldTakesNoLetterPastTenAndBackspaceStopsAtEmpty()
     {
         Host.LoadLevel(0);
-        Run("click Button Settings\nclick Button Player 2\ntype ab\ntype c");
+        Run("click Button Settings\nclick Button Player 2\nkey Return\ntype ab\ntype c");
         Assert.Equal("Player 2ab", Field("Player 2 Name"));
 
         Run("hold Backspace 2");
@@ -87,6 +87,9 @@ public class MenuTests : HostTest
         Run("hold Backspace 0.5");
         Assert.Equal("", Field("Player 2 Name"));
         Assert.Equal(sounds, Output.Split('\n').Count(l => l.StartsWith("sound: Player 2 Name")));
+
+        Run("type abcdefghijkl");
+        Assert.Equal("abcdefghij", Field("Player 2 Name"));
     }
 
     [Fact]
@@ -154,6 +157,7 @@ public class MenuTests : HostTest
         Host.LoadLevel(0);
         Run("wait 3");
         Assert.Equal(0.5f, Get<Image>("Fade").color.a, 2);
+        Assert.NotEqual(Vector3.zero, GameObject.Find("Fade").transform.position);
         Assert.Equal(7.5f, GameObject.Find("Spinning Ball").transform.localEulerAngles.y, 2);
         Assert.Equal(70, Application.targetFrameRate);
 

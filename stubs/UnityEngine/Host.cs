@@ -208,6 +208,9 @@ namespace UnityEngine
         {
             Input._down.Add(key);
             Input._held.Add(key);
+            // As in the engine, Return also types a newline.
+            if (key == KeyCode.Return)
+                Input.inputString += "\n";
         }
 
         static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);

@@ -122,6 +122,8 @@ namespace UnityEngine
 
         public static float Max(float a, float b) => Math.Max(a, b);
 
+        public static int Min(int a, int b) => Math.Min(a, b);
+
         // Degrees in 0 to 360, as Unity gives Euler angles back.
         internal static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
 
