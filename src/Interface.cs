@@ -139,7 +139,7 @@ public class Interface : MonoBehaviour
 			_forcePos = Mathf.MoveTowards(_forcePos, 2.4f - _ccScript._cueZ, Time.deltaTime * 1.5f);
 			// Width only changes while the bar is shown, but _forcePos keeps easing in the
 			// meantime.
-			if((_forceTex as GUITexture).enabled)
+			if(_forceTex.enabled)
 				_forceTex.pixelInset = new Rect(Screen.width / 2 - 136 - 1, 37, 272 * _forcePos, 16);
 		}
 	}
