@@ -65,7 +65,7 @@ public class CameraController : MonoBehaviour
         _cueT = _camT.FindChild("Cue");
         _posT = _cueT.FindChild("Position");
         _mainCamera = _camT.FindChild("Camera").gameObject; 
-        _tableCamera = GameObject.Find("TableCamera").gameObject;
+        _tableCamera = GameObject.Find("TableCamera");
         _tableCamera.SetActive(false);
 		_mouseScript = GetComponent<MouseLook>();
         Target = GameObject.Find("Ball Main").transform;
@@ -352,8 +352,7 @@ public class CameraController : MonoBehaviour
         {
             if (_ball != null)
             {
-                Vector3 v = _ball.velocity;
-                if (v.magnitude != 0.0f)
+                if (_ball.velocity.magnitude != 0.0f)
 				{
 					if(_ball.velocity.magnitude <= 0.05f)
 					{

@@ -57,7 +57,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)_components[0];
-        public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
         internal bool Active => activeSelf && (transform.parent == null || transform.parent.gameObject.Active);
 
