@@ -105,7 +105,7 @@ namespace UnityEngine
         public bool freezeRotation;
 
         // One 50 Hz physics step of that force.
-        public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity += force * (0.02f / mass);
+        public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity += force * (Time.deltaTime / mass);
     }
 
     public class Collision
